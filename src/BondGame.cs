@@ -67,6 +67,8 @@ public class BondGame : MonoBehaviour {
 		{
 			UpdateTime();
 			UpdateUI();
+			UpdateSpeed();
+			UpdateGear();
 		}
 	}
 	
