@@ -205,6 +205,7 @@ public static class Program
 		ui.gearLabel = Label("Gear", hud, "P");
 		ui.distanceLabel = Label("Distance", hud, "0");
 		ui.speedometerSprite = Make("Needle", hud).transform;
+		ui.speedometerSprite.rotation = Quaternion.Euler(0, 0, 132);
 		ui.controlsContainer = Label("ControlsPanel", hud, "Simple or Accelerometer", false).gameObject;
 		ui.simpleControls = Label("SimpleControls", hud, "Left Right Gas Brake").gameObject;
 		ui.accelerometerControls = Label("AccelerometerControls", hud, "Tilt Gas Brake", false).gameObject;

@@ -135,20 +135,17 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
+		public void StartCoroutine(IEnumerator routine) => Run(routine, null);
+		public void StartCoroutine(string methodName) => Run((IEnumerator)GetType().GetMethod(methodName, Engine.Any).Invoke(this, null), methodName);
+
 		// Runs the coroutine at once up to its first yield.
-		public void StartCoroutine(IEnumerator routine)
+		void Run(IEnumerator body, string name)
 		{
-			Engine.Routine r = new Engine.Routine { owner = this, body = routine };
+			Engine.Routine r = new Engine.Routine { owner = this, body = body, name = name };
 			if (r.Next())
 			{
 				Engine.routines.Add(r);
 			}
-		}
-
-		public void StartCoroutine(string methodName)
-		{
-			StartCoroutine((IEnumerator)GetType().GetMethod(methodName, Engine.Any).Invoke(this, null));
-			Engine.routines.Last().name = methodName;
 		}
 
 		public void StopCoroutine(string methodName)
