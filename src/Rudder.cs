@@ -21,6 +21,6 @@ public class Rudder : MonoBehaviour
 		Quaternion target = Quaternion.Euler(0,0, -2 * gs.carController.CurrentSteerAngle);
 		// The fraction is Time.deltaTime * smooth. A value of 1 or more snaps straight to the
 		// target.
-		rudder.transform.rotation = Quaternion.Slerp(transform.rotation, target, Time.deltaTime * smooth);
+		rudder.transform.rotation = Quaternion.Slerp(rudder.transform.rotation, target, Time.deltaTime * smooth);
 	}
 }

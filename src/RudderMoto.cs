@@ -21,6 +21,6 @@ public class RudderMoto : MonoBehaviour
 		// with factor 3 gives -10 degrees.
 		Quaternion target = Quaternion.Euler(0,0, -2 * gs.carController.CurrentSteerAngle / factorRotation);
 		
-		rudderMoto.transform.rotation = Quaternion.Slerp(transform.rotation, target, Time.deltaTime * smooth);
+		rudderMoto.transform.rotation = Quaternion.Slerp(rudderMoto.transform.rotation, target, Time.deltaTime * smooth);
 	}
 }
