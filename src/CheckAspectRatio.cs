@@ -10,7 +10,7 @@ public class CheckAspectRatio : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		aspectRatio = (float)Screen.width / (float)Screen.height;
+		aspectRatio = (float)Screen.width / Screen.height;
 		
 		// Example: 16:9 (1.78) and 16:10 (1.6) use the HD camera, and 4:3 (1.33) uses the tablet
 		// camera.
