@@ -63,8 +63,7 @@ public class GameUIController : MonoBehaviour
 
 	public void UpdateSpeedometer(float value)
 	{
-		float curSpeed = Mathf.Clamp(speedometerAngles.x - value * 10, speedometerAngles.y, speedometerAngles.x);
-		speedometerRotation.z = curSpeed;
+		speedometerRotation.z = Mathf.Clamp(speedometerAngles.x - value * 10, speedometerAngles.y, speedometerAngles.x);
 		
 		speedometerSprite.localRotation = Quaternion.Euler(speedometerRotation);
 	}
