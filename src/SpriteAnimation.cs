@@ -18,7 +18,7 @@ public class SpriteAnimation : MonoBehaviour
 	protected int mIndex;
 	public Sprite[] sprites;
 	protected bool mActive = true;
-	protected List<Sprite> mSpriteNames = new List<Sprite>();
+	protected List<Sprite> mSpriteList = new List<Sprite>();
 
     public int framesPerSecond = 30;
     public bool loop = true;
@@ -27,7 +27,7 @@ public class SpriteAnimation : MonoBehaviour
 	void Start ()
 	{
 		RebuildSpriteList();
-		frames = mSpriteNames.Count;
+		frames = mSpriteList.Count;
 	}
 
     /// <summary>
@@ -42,7 +42,7 @@ public class SpriteAnimation : MonoBehaviour
     public void RebuildSpriteList ()
     {
 		if (mSprite == null) mSprite = GetComponent<SpriteRenderer>();
-		mSpriteNames.Clear();
+		mSpriteList.Clear();
 
 		// The list stays empty without a SpriteRenderer or sprites. PerformAction then does
 		// nothing, since it needs at least two frames.
@@ -50,7 +50,7 @@ public class SpriteAnimation : MonoBehaviour
 		{
 			foreach (Sprite sp in sprites)
 			{
-                mSpriteNames.Add(sp);
+                mSpriteList.Add(sp);
 			}
 		}
     }
@@ -58,31 +58,31 @@ public class SpriteAnimation : MonoBehaviour
 	public void Reset()
     {
 		mIndex = 0;
-		if (mSprite != null && mSpriteNames.Count > 0) mSprite.sprite = mSpriteNames[mIndex];
+		if (mSprite != null && mSpriteList.Count > 0) mSprite.sprite = mSpriteList[mIndex];
 	}
     
-    private bool mIsPressed = false;
+    private bool mIsPlaying = false;
     public void Play()
     {
         // Always rewinds to frame 0, even when already playing.
         Reset();
-        if (mIsPressed != true)
+        if (mIsPlaying != true)
 		{
-            mIsPressed = true;
+            mIsPlaying = true;
 		}
     }
     public void Stop()
     {
-        if (mIsPressed == true)
+        if (mIsPlaying == true)
         {
-            mIsPressed = false;
+            mIsPlaying = false;
             Reset();
         }
     }
 
     public void PerformAction()
     {
-        if (mIsPressed && mSpriteNames.Count > 1 && framesPerSecond > 0f)
+        if (mIsPlaying && mSpriteList.Count > 1 && framesPerSecond > 0f)
         {
             mDelta += Time.deltaTime;
             // Example: 30 fps gives a rate of about 0.033 seconds. At most one frame advances per
@@ -94,7 +94,7 @@ public class SpriteAnimation : MonoBehaviour
 
                 // When looping, Reset returns to frame 0. Otherwise playback holds on the last
                 // frame.
-                if (++mIndex >= mSpriteNames.Count)
+                if (++mIndex >= mSpriteList.Count)
                 {
                     if (loop)
                     {
@@ -102,12 +102,12 @@ public class SpriteAnimation : MonoBehaviour
                     }
                     else
                     {
-                        mIndex = mSpriteNames.Count - 1;
+                        mIndex = mSpriteList.Count - 1;
                     }
                 }
                     
 
-                mSprite.sprite = mSpriteNames[mIndex];
+                mSprite.sprite = mSpriteList[mIndex];
             }
         }
     }
@@ -117,6 +117,6 @@ public class SpriteAnimation : MonoBehaviour
         sprites = newSpriteList;
         RebuildSpriteList();
         // Requires a SpriteRenderer and a non-empty list.
-        mSprite.sprite = mSpriteNames[0];
+        mSprite.sprite = mSpriteList[0];
     }
 }
